@@ -338,7 +338,7 @@ namespace WindowsGame1
             graphics.GraphicsDevice.Clear(BG_COLORBASE);
 
             // SpriteBatchの開始
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.BackToFront, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.NonPremultiplied);
 
             appProcessObj.mainAppProcess();
 
