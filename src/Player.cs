@@ -545,8 +545,8 @@ namespace WindowsGame1
                 }
             }
 
-            //ミス
-            if (missFlag == 1)
+            //ミス（クリアした後は数えない）
+            if (missFlag == 1 && stageClear_flag == 0)
             {
                 missCount++;
                 if (missCount > StateEndCount)
