@@ -78,7 +78,6 @@ namespace WindowsGame1
         {
             xWidthHalf = 16;
             yHeight = 64;
-            difficulty = 1;
             setMyType(0);
             playerGameStartInit();
             playerStageInit();
@@ -195,12 +194,12 @@ namespace WindowsGame1
             }
             else if (right == 1 && left == 0)
             {
-                vx = accelerate(vx, 1);
+                vx = accelerate(vx);
                 direct = 1;
             }
             else if (left == 1 && right == 0)
             {
-                vx = -accelerate(-vx, -1);
+                vx = -accelerate(-vx);
                 direct = -1;
             }
             else
@@ -254,9 +253,9 @@ namespace WindowsGame1
         }
 
         //--------------------------------------
-        //向きdirの方向の速度speedを加速する（逆向きならブレーキ）
+        //進む向きの速度speedを加速する（逆向きに速ければブレーキ）
         //--------------------------------------
-        private float accelerate(float speed, int dir)
+        private float accelerate(float speed)
         {
             if (speed < -3)
             {
@@ -888,7 +887,7 @@ namespace WindowsGame1
         public int plusMyCoin(int i, StringView strObj)
         {
             myCoin += i;
-            strObj.CharaObjectMake(strObj.CharaObjectSearch(), 3, "+" + i, 176, 416, 100, 100, 20);
+            strObj.CharaObjectMake(strObj.CharaObjectSearch(), 3, "+" + i, 192, 416, 100, 100, 20);
             if (myCoin >= 100)
             {
                 myCoin -= 100;

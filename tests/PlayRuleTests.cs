@@ -117,8 +117,8 @@ namespace WindowsGame1.Tests
         {
             using (var d = Playing(1))
             {
-                d.Player.setStageTimeDiff(1, 1, 9999);
-                d.Player.setStageTimeDiff(1, 2, 5);
+                d.Player.setStageTimeDiff(1, 0, 9999);
+                d.Player.setStageTimeDiff(1, 1, 5);
                 d.Player.setX(76 * 32 + 16);
                 d.Frames(5);
                 Assert.Equal(0, d.Enemies.IsNormaClear());
@@ -127,8 +127,8 @@ namespace WindowsGame1.Tests
                 d.Frame();
                 Assert.Equal(1, d.Player.getStageClear_flag());
                 d.Until(() => d.State == AppState.MAIN_STAGE_VIEW_LOOP, 200);
-                Assert.Equal(9999, d.Player.getStageTimeDiff(1, 1));
-                Assert.Equal(5, d.Player.getStageTimeDiff(1, 2));
+                Assert.Equal(9999, d.Player.getStageTimeDiff(1, 0));
+                Assert.Equal(5, d.Player.getStageTimeDiff(1, 1));
                 Assert.Equal(1, d.Player.getStagePerfectEnemy(1));
             }
         }

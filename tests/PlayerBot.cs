@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -23,23 +23,25 @@ namespace WindowsGame1.Tests
 
         int Ground => GameDriver.Get<int>(d.Player, "jump") == 0 ? 1 : 0;
 
-        float TargetX()
+        /// <summary>The nearest enemy still to beat, or else the goal crystal.</summary>
+        Vector2 Target()
         {
             CharaObjectManager e = d.Enemies;
             bool norma = e.IsNormaClear() == 1;
-            float best = float.MaxValue, px = d.Player.getX();
+            Vector2 best = new Vector2(float.MaxValue, 0);
+            float px = d.Player.getX();
             for (int i = 0; i < e.GetMaxObj(); i++)
             {
                 CharaObject c = e.charaObj[i];
                 int k = c.getKind();
                 bool counted = k == 1 || k == 2 || k == 3 || k == 81 || k == 82 || k == 83;
                 bool big = k >= 101 && k <= 106;
-                if (c.getIsCollision() == 1 && (norma ? big : counted) && Math.Abs(c.getX() - px) < Math.Abs(best - px))
+                if (c.getIsCollision() == 1 && (norma ? big : counted) && Math.Abs(c.getX() - px) < Math.Abs(best.X - px))
                 {
-                    best = c.getX();
+                    best = new Vector2(c.getX(), c.getY());
                 }
             }
-            if (best != float.MaxValue)
+            if (best.X != float.MaxValue)
             {
                 return best;
             }
@@ -47,66 +49,61 @@ namespace WindowsGame1.Tests
             {
                 if (d.Map.getRealMap(i) == 93)
                 {
-                    return i % d.Map.getWorldMapWidth() * 32 + 16;
+                    return new Vector2(i % d.Map.getWorldMapWidth() * 32 + 16, d.Player.getY());
                 }
             }
-            return px;
+            return new Vector2(px, d.Player.getY());
         }
 
         /// <summary>The keys to hold this frame.</summary>
         public Keys[] Next()
         {
             Player p = d.Player;
-            float tx = TargetX();
-            float dx = tx - p.getX();
+            Vector2 target = Target();
+            float dx = target.X - p.getX();
             bool enemy = d.Enemies.IsNormaClear() == 0 || d.Enemies.getCurrentBigNum() > 0;
-            var keys = new List<Keys>();
+            bool above = p.getY() < target.Y - 16;
+            float reach = d.Enemies.IsNormaClear() == 1 ? 120 : 100;
+            int dir = dx > 0 || (above && Math.Abs(dx) < 64) ? 1 : -1;
             wait++;
             if (phase == 1)
             {
-                if (p.getYj() < 0 && wait > 1)
+                // A second press soon after the jump: the hip drop lands where it started.
+                if (wait > 1)
                 {
-                    keys.Add(Keys.Space);
                     phase = 2;
+                    return new[] { Keys.Space };
                 }
-                return keys.ToArray();
+                return new Keys[0];
             }
             if (phase == 2)
             {
-                if (Ground == 1)
-                {
-                    phase = 0;
-                }
-                return keys.ToArray();
+                phase = Ground == 1 ? 0 : 2;
+                return new Keys[0];
             }
             if (Ground == 0 || wait < 2)
             {
-                keys.Add(dx > 0 ? Keys.Right : Keys.Left);
-                return keys.ToArray();
+                return new[] { dir > 0 ? Keys.Right : Keys.Left };
             }
-            float reach = d.Enemies.IsNormaClear() == 1 ? 170 : 100;
-            if (enemy && Math.Abs(dx) < reach && Math.Abs(p.getVx()) < 3)
+            if (enemy && !above && Math.Abs(dx) < reach)
             {
-                keys.Add(Keys.Space);
+                if (Math.Abs(p.getVx()) >= 3)
+                {
+                    return new Keys[0];
+                }
                 phase = 1;
                 wait = 0;
-                return keys.ToArray();
+                return new[] { Keys.Space };
             }
-            if (enemy && Math.Abs(dx) < reach)
-            {
-                return keys.ToArray();
-            }
-            int dir = dx > 0 ? 1 : -1;
-            keys.Add(dir > 0 ? Keys.Right : Keys.Left);
             int ahead = (int)(p.getX() + dir * 40);
             if (d.Map.GetMapPartsNo(ahead, (int)p.getY() + 8) == 0 ||
                 d.Enemies.CharaMapCollision(ahead, (int)p.getY() - 16, d.Map) == 1 ||
                 d.Enemies.CharaMapCollision(ahead, (int)p.getY() - 48, d.Map) == 1)
             {
-                keys.Add(Keys.Space);
                 wait = 0;
+                return new[] { dir > 0 ? Keys.Right : Keys.Left, Keys.Space };
             }
-            return keys.ToArray();
+            return new[] { dir > 0 ? Keys.Right : Keys.Left };
         }
 
         /// <summary>Plays until the condition holds, failing after max frames.</summary>

@@ -74,9 +74,9 @@ namespace WindowsGame1.Tests
             using (var d = new GameDriver())
             {
                 d.ToTitle();
-                d.Player.setStageTimeDiff(1, 1, 9000);
-                d.Player.setStageTimeDiff(2, 1, 8000);
-                d.Player.setStageTimeDiff(2, 0, 7000);
+                d.Player.setStageTimeDiff(1, 0, 9000);
+                d.Player.setStageTimeDiff(2, 0, 8000);
+                d.Player.setStageTimeDiff(2, 1, 7000);
                 d.Press(Keys.Z);
                 Assert.Equal(AppState.MAIN_STAGE_TIME_VIEW_LOOP, d.State);
                 Assert.Equal(17000, d.Player.getTotalStageTimeDiff(25, d.Player.getDifficulty()));
