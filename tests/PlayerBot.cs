@@ -61,10 +61,16 @@ namespace WindowsGame1.Tests
             Player p = d.Player;
             Vector2 target = Target();
             float dx = target.X - p.getX();
-            bool enemy = d.Enemies.IsNormaClear() == 0 || d.Enemies.getCurrentBigNum() > 0;
+            bool counting = d.Enemies.IsNormaClear() == 0;
+            bool enemy = counting || d.Enemies.getCurrentBigNum() > 0;
             bool above = p.getY() < target.Y - 16;
-            float reach = d.Enemies.IsNormaClear() == 1 ? 120 : 100;
-            int dir = dx > 0 || (above && Math.Abs(dx) < 64) ? 1 : -1;
+            bool outsideRoom = false;
+            for (int i = 0; i < d.Map.getWorldMapWidth() * d.Map.getWorldMapHeight(); i++)
+            {
+                outsideRoom |= d.Map.getRealMap(i) == 103 && i % d.Map.getWorldMapWidth() * 32 + 32 > p.getX() - 16;
+            }
+            float reach = counting ? 100 : 120;
+            int dir = dx > 0 || (above && Math.Abs(dx) < 64) || (outsideRoom && !counting) ? 1 : -1;
             wait++;
             if (phase == 1)
             {
@@ -85,7 +91,7 @@ namespace WindowsGame1.Tests
             {
                 return new[] { dir > 0 ? Keys.Right : Keys.Left };
             }
-            if (enemy && !above && Math.Abs(dx) < reach)
+            if (enemy && !above && Math.Abs(dx) < reach && !(outsideRoom && !counting))
             {
                 if (Math.Abs(p.getVx()) >= 3)
                 {
