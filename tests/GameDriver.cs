@@ -42,6 +42,8 @@ namespace WindowsGame1.Tests
         public Title Title => Get<Title>(Game, "titleObj");
         public CharaObjectManager Enemies => Get<CharaObjectManager>(Game, "emenyObj");
         public int State => App == null ? 0 : Get<int>(App, "pro_seigyo");
+        /// <summary>1 while the player is in the air.</summary>
+        public int Jump => Get<int>(Player, "jump");
 
         /// <summary>The marketplace stand-in says "not bought"; only tests may say otherwise.</summary>
         public static void SetTrial(bool trial) => typeof(Guide).GetProperty("IsTrialMode").SetValue(null, trial);

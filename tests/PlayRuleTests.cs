@@ -5,13 +5,11 @@ namespace WindowsGame1.Tests
 {
     public class PlayRuleTests
     {
-        static int Jump(GameDriver d) => GameDriver.Get<int>(d.Player, "jump");
-
         static GameDriver Playing(int stage)
         {
             var d = new GameDriver();
             d.ToPlay(stage);
-            d.Until(() => Jump(d) == 0, 100);
+            d.Until(() => d.Jump == 0, 100);
             return d;
         }
 
@@ -29,7 +27,7 @@ namespace WindowsGame1.Tests
                 d.Until(() => d.Player.getX() < 12 * 32, 100, Keys.Left);
                 d.Until(() => d.Player.getVx() == 0, 60);
                 d.Press(Keys.Space);
-                d.Until(() => Jump(d) == 0, 120);
+                d.Until(() => d.Jump == 0, 120);
                 Assert.Equal(9 * 32, d.Player.getY());
             }
         }
@@ -49,7 +47,7 @@ namespace WindowsGame1.Tests
                 CharaObject far = e.charaObj[e.CharaObjectMake(e.CharaObjectSearch(), 1, x + 400, 13 * 32, 0)];
                 d.Press(Keys.Space);
                 Assert.Equal(1, d.Player.getHip());
-                d.Until(() => Jump(d) == 0, 60);
+                d.Until(() => d.Jump == 0, 60);
                 Assert.True(d.Map.GetVibrationFlagX() >= 60);
                 d.Frames(5);
                 Assert.Equal(1, near.getIsThrough());

@@ -5,8 +5,6 @@ namespace WindowsGame1.Tests
 {
     public class PlayTests
     {
-        static int Jump(GameDriver d) => GameDriver.Get<int>(d.Player, "jump");
-
         // Job 5: type C on the player select; Enter starts the stage, and type C has one second jump
         // in the air before the hip drop.
         [Fact]
@@ -21,7 +19,7 @@ namespace WindowsGame1.Tests
                 d.Press(Keys.Right);
                 d.Press(Keys.Enter);
                 Assert.Equal(AppState.MAIN_STAGE_VIEW_LOOP, d.State);
-                d.Until(() => d.State == AppState.MAIN_GAME_LOOP && Jump(d) == 0, 200);
+                d.Until(() => d.State == AppState.MAIN_GAME_LOOP && d.Jump == 0, 200);
                 d.Press(Keys.Space);
                 d.Until(() => d.Player.getYj() < 0, 60);
                 d.Press(Keys.Space);
@@ -83,7 +81,7 @@ namespace WindowsGame1.Tests
             using (var d = new GameDriver())
             {
                 d.ToPlay(4);
-                d.Until(() => Jump(d) == 0, 100);
+                d.Until(() => d.Jump == 0, 100);
                 d.Player.setX(36 * 32);
                 d.Until(() => d.Player.getMissFlag() == 1, 60);
                 d.Until(() => d.State == AppState.MAIN_STAGE_VIEW_LOOP, 200);

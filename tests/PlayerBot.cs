@@ -21,8 +21,6 @@ namespace WindowsGame1.Tests
             d = driver;
         }
 
-        int Ground => GameDriver.Get<int>(d.Player, "jump") == 0 ? 1 : 0;
-
         /// <summary>The nearest enemy still to beat, or else the goal crystal.</summary>
         Vector2 Target()
         {
@@ -84,10 +82,10 @@ namespace WindowsGame1.Tests
             }
             if (phase == 2)
             {
-                phase = Ground == 1 ? 0 : 2;
+                phase = d.Jump == 0 ? 0 : 2;
                 return new Keys[0];
             }
-            if (Ground == 0 || wait < 2)
+            if (d.Jump == 1 || wait < 2)
             {
                 return new[] { dir > 0 ? Keys.Right : Keys.Left };
             }
