@@ -801,6 +801,9 @@ namespace WindowsGame1
 
         public void Dispose()
         { 
+            soundBank?.Dispose();
+            waveBank?.Dispose();
+            audioEngine?.Dispose();
         }
 
         public AudioEngine AudioEngine

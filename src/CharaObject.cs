@@ -471,7 +471,7 @@ namespace WindowsGame1
             angleAnimation -= iangleAnimation;
             if (angleAnimation < 0)
             {
-                angleAnimation %= 360;
+                angleAnimation = angleAnimation % 360 + 360;
             }
 
             return 1;

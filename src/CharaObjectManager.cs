@@ -2751,7 +2751,7 @@ namespace WindowsGame1
 				if (charaObj[i].getKind() > 0)
 				{
 					//その場所にスクロールによって移動してない間
-					if (!(vx + 800 < charaObj[i].getX()) || !(vx - 800 > charaObj[i].getX()))
+					if (!(vx + 800 < charaObj[i].getX()) && !(vx - 800 > charaObj[i].getX()))
 					{
 						//プレイヤーの距離
 						if((charaObj[i].getX() - playerObj.getX() < 180 && playerObj.getX() - charaObj[i].getX() < 180))
@@ -4049,9 +4049,9 @@ namespace WindowsGame1
 						charaObj[i].setT(charaObj[i].getT() + 2);
 						float yj = (charaObj[i].getV0() - 15.0f * charaObj[i].getT() - 0) / 100.0f;
 						charaObj[i].setYj(yj);
-						yj = charaObj[i].getYj();
 						if (yj > 10) charaObj[i].setYj(10);
 						if (yj < -10) charaObj[i].setYj(-10);
+						yj = charaObj[i].getYj();
 
 						//重力無視
 						if (charaObj[i].getIsGravitation() == 1)

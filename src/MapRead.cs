@@ -600,6 +600,15 @@ namespace WindowsGame1
             int bgMapWidth = worldMapBGWidth * 32;
             int bgMapHeight = worldMapBGHeight * 32;
             
+            if (mapX > bgMapWidth - screenWidth)
+            {
+                mapX = bgMapWidth - screenWidth;
+            }
+            if (mapY > bgMapHeight - screenHeight)
+            {
+                mapY = bgMapHeight - screenHeight;
+            }
+
             if (mapX < 0)
             {
                 mapX = 0;
@@ -607,15 +616,6 @@ namespace WindowsGame1
             if (mapY < 0)
             {
                 mapY = 0;
-            }
-
-            if (mapX > bgMapWidth - (dispHSquare * 32))
-            {
-                mapX = bgMapWidth - (dispHSquare * 32);
-            }
-            if (mapY > bgMapHeight - (dispVSquare * 32))
-            {
-                mapY = bgMapHeight - (dispVSquare * 32);
             }
 
             int square_w, square_h, locate_x, locate_y;
@@ -703,8 +703,8 @@ namespace WindowsGame1
             int mapnumber;
 
             //切りだし単位のマスの数とマスの端からの距離
-            int bpos_x = (int)(mapX / 32);
-            int bpos_y = (int)(mapY / 32);
+            int bpos_x = (int)Math.Floor(mapX / 32.0);
+            int bpos_y = (int)Math.Floor(mapY / 32.0);
 
             if (bpos_x < 0)
             {
@@ -760,8 +760,8 @@ namespace WindowsGame1
         public int SetMapPartsLocate(int mapX, int mapY, int iToPartNo)
         {
             //切りだし単位のマスの数とマスの端からの距離
-            int bpos_x = (int)(mapX / 32);
-            int bpos_y = (int)(mapY / 32);
+            int bpos_x = (int)Math.Floor(mapX / 32.0);
+            int bpos_y = (int)Math.Floor(mapY / 32.0);
 
             if (bpos_x < 0)
             {

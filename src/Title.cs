@@ -64,6 +64,7 @@ namespace WindowsGame1
         private bool GameSaveRequested;
         private int saveStateCounter;
         private bool saveEndFlag;
+        private bool saveError;
         private bool saveStartFlag;
         private DateTime saveDateTime = new DateTime();
         private string storageContainerName = "";
@@ -1179,6 +1180,7 @@ Vector2.Zero, 1, SpriteEffects.None, 0.35f);
         GameSaveRequested = false;
         saveStateCounter = 0;
         saveEndFlag = false;
+        saveError = false;
         saveStartFlag = false;
 
         return(ret);
@@ -1196,7 +1198,7 @@ Vector2.Zero, 1, SpriteEffects.None, 0.35f);
         }
  		if(saveEndFlag == true)
 		{
-			ret = AppState.MAIN_STORAGE_SAVE_STATUS_END;
+			ret = saveError ? AppState.MAIN_TITLE_LOOP : AppState.MAIN_STORAGE_SAVE_STATUS_END;
 		}
         return(ret);
     }
@@ -1240,24 +1242,26 @@ Vector2.Zero, 1, SpriteEffects.None, 0.35f);
             {
                 string filename = Path.Combine(container.Path, "SaveData2.txt");
 
-                FileStream writer = File.Open(filename, FileMode.Create);
+                using (FileStream writer = File.Open(filename, FileMode.Create))
+                {
                 XmlSerializer stats_writer = new XmlSerializer(typeof(playerData));
 				stats_writer.Serialize(writer, saveGameDataC);
                 writer.Close();
+                }
                 container.Dispose();
 
                 saveEndFlag = true;
             }
 			}catch (IOException){
-                loadCompletion = false;
+                saveError = true;
             }catch (ArgumentException){
-                loadCompletion = false;
+                saveError = true;
             }catch (InvalidCastException){
-                loadCompletion = false;
+                saveError = true;
             }catch (UnauthorizedAccessException){
-                loadCompletion = false;
+                saveError = true;
             }catch (Exception){
-                loadCompletion = false;
+                saveError = true;
             }
             saveEndFlag = true;
         }
@@ -1286,10 +1290,13 @@ Vector2.Zero, 1, SpriteEffects.None, 0.35f);
                 	loadEndFlag = true;
 					return;
 				}
-                    FileStream reader = File.Open(filename, FileMode.Open, FileAccess.Read);
+                    using (FileStream reader = File.Open(filename, FileMode.Open, FileAccess.Read))
+                    using (XmlReader xmlReader = XmlReader.Create(reader))
+                    {
                     XmlSerializer stats_reader = new XmlSerializer(typeof(playerData));
-                    saveGameDataC = (playerData)stats_reader.Deserialize(XmlReader.Create(reader));
+                    saveGameDataC = (playerData)stats_reader.Deserialize(xmlReader);
                     reader.Close();
+                    }
 
                     container.Dispose();
                     loadCompletion = true;

@@ -1,3 +1,4 @@
+using System;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -14,7 +15,8 @@ namespace WindowsGame1.Tests
         }
 
         // The start falls onto the ground; a block stops the walk; a floor is passed from below and
-        // stood on from above.
+        // stood on from above. An enemy falling from the top of the map keeps to 10 pixels a frame
+        // and lands on the ground.
         [Fact]
         public void Player_lands_on_ground_stops_at_walls_and_stands_on_floors()
         {
@@ -29,6 +31,17 @@ namespace WindowsGame1.Tests
                 d.Press(Keys.Space);
                 d.Until(() => d.Jump == 0, 120);
                 Assert.Equal(9 * 32, d.Player.getY());
+                CharaObjectManager e = d.Enemies;
+                CharaObject enemy = e.charaObj[e.CharaObjectMake(e.CharaObjectSearch(), 1, 5 * 32, 0, 0)];
+                float fastest = 0;
+                for (int i = 0; i < 90; i++)
+                {
+                    float y = enemy.getY();
+                    d.Frame();
+                    fastest = Math.Max(fastest, enemy.getY() - y);
+                }
+                Assert.InRange(fastest, 9, 10);
+                Assert.Equal(13 * 32, enemy.getY());
             }
         }
 

@@ -104,6 +104,13 @@ namespace WindowsGame1.Tests
                 bool exiting = false;
                 d.Game.Exiting += (sender, e) => exiting = true;
                 d.Until(() => GameDriver.Get<int>(d.Title, "selectCursorY") > 336, 20, Keys.Down);
+                // A save that can't be written leaves the game on the title; Quit tries again.
+                string blocked = Directory.CreateDirectory(Path.Combine(home, "DossunWorld", "SaveData2.txt")).FullName;
+                d.Press(Keys.Space);
+                d.Frames(60);
+                Assert.False(exiting);
+                Assert.Equal(AppState.MAIN_TITLE_LOOP, d.State);
+                Directory.Delete(blocked);
                 d.Press(Keys.Space);
                 d.Until(() => exiting, 60);
                 Assert.Equal(1, d.Title.GetQuitFlag());
