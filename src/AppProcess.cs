@@ -46,7 +46,7 @@ namespace WindowsGame1
         }
 
         /// アプリの初期化
-        public int setAppProcess(SpriteBatch ispriteBatch, Player iplayerObj, Texture2D itexture)
+        public int setAppProcessPlayer(SpriteBatch ispriteBatch, Player iplayerObj, Texture2D itexture)
         {
             // 変数コピー
             playerObj = iplayerObj;
@@ -57,7 +57,7 @@ namespace WindowsGame1
         }
 
         /// アプリの初期化
-        public int setAppProcess2(MapRead imapObj, Texture2D itextureBG, Texture2D itextureBG2) 
+        public int setAppProcessMap(MapRead imapObj, Texture2D itextureBG, Texture2D itextureBG2) 
         {
             // 変数コピー
             mapObj = imapObj;
@@ -68,7 +68,7 @@ namespace WindowsGame1
         }
 
         /// アプリの初期化
-        public int setAppProcess3(StringView istrObj, Texture2D itextureStr)
+        public int setAppProcessString(StringView istrObj, Texture2D itextureStr)
         {
             // 変数コピー
             strObj = istrObj;
@@ -78,7 +78,7 @@ namespace WindowsGame1
         }
 
         /// アプリの初期化
-        public int setAppProcess4(AudioBase iaudioObj)
+        public int setAppProcessAudio(AudioBase iaudioObj)
         {
             // 変数コピー
             audioObj = iaudioObj;
@@ -89,10 +89,10 @@ namespace WindowsGame1
 
 
         /// アプリの初期化
-        public int setAppProcess5(CharaObjectManager iemenyObj, Texture2D itextureEnemy)
+        public int setAppProcessEnemy(CharaObjectManager ienemyObj, Texture2D itextureEnemy)
         {
             // 変数コピー
-            enemyObj = iemenyObj;
+            enemyObj = ienemyObj;
             textureEnemy = itextureEnemy;
 
             enemyObj.waveSoundSet(audioObj);
@@ -118,9 +118,6 @@ namespace WindowsGame1
         /// アプリの実行
         public int mainAppProcess()
         {
-            // 乱数設定
-            System.Random rand = new System.Random();
-
             if (pro_seigyo == AppState.MAIN_GAME_INIT)
             {
                 // Stage視聴を初期化
@@ -260,9 +257,7 @@ namespace WindowsGame1
         public int mainPadSelectLoop()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.PadSelect(appControlStateObj, spriteBatch, strObj, playerObj, mapObj);
-            return (seigyo);
+            return (titleObj.PadSelect(appControlStateObj, spriteBatch, strObj, playerObj, mapObj));
         }
 
         public int mainTitleLoop()
@@ -277,8 +272,7 @@ namespace WindowsGame1
 
         public int mainMyPlayerSelectLoop()
         {
-            int seigyo = 0;
-            seigyo = titleObj.MyPlayerSelect(appControlStateObj, playerObj);
+            int seigyo = titleObj.MyPlayerSelect(appControlStateObj, playerObj);
             titleObj.MyPlayerSelectView(spriteBatch, strObj, playerObj);
             return (seigyo);
         }
@@ -286,8 +280,7 @@ namespace WindowsGame1
         public int mainMyStageViewLoop()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyStageView(spriteBatch, strObj, playerObj, mapObj);
+            int seigyo = titleObj.MyStageView(spriteBatch, strObj, playerObj, mapObj);
             audioObj.BGMStageStop();
             return (seigyo);
         }
@@ -314,14 +307,14 @@ namespace WindowsGame1
             playerObj.playerPowerSpriteOn();
             titleObj.MyRedCoinSpriteOn(spriteBatch, strObj, playerObj);
 
-            int tmp = (61000 - playerObj.getMissCount()) / 10;
+            int mutekiTime = (61000 - playerObj.getMissCount()) / 10;
             if (playerObj.getMutekiFlag() == 2)
             {
-                if (tmp < 0 || tmp > 99)
+                if (mutekiTime < 0 || mutekiTime > 99)
                 {
-                    tmp = 0;
+                    mutekiTime = 0;
                 }
-                strObj.DrawString(tmp.ToString("D2"), 512, 416);
+                strObj.DrawString(mutekiTime.ToString("D2"), 512, 416);
             }
             strObj.CharaObjectSpriteOn();
             playerObj.upDateHiScore();
@@ -335,23 +328,18 @@ namespace WindowsGame1
             mapObj.MapBGSpriteOnScroll(spriteBatch, textureBG2, (int)(playerObj.getX()), (int)(playerObj.getY()));
             mapObj.MapSpriteOnScroll(spriteBatch, textureBG, (int)(playerObj.getX()), (int)(playerObj.getY()), playerObj, enemyObj);
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyPauseView(appControlStateObj, strObj, playerObj, mapObj);
-            return (seigyo);
+            return (titleObj.MyPauseView(appControlStateObj, strObj, playerObj, mapObj));
         }
 
         public int mainStageTimeViewInit()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyStageTimeViewInit(strObj, playerObj);
-            return (seigyo);
+            return (titleObj.MyStageTimeViewInit(strObj, playerObj));
         }
         public int mainStageTimeViewLoop()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyStageTimeView(spriteBatch, appControlStateObj, strObj, playerObj, mapObj);
+            int seigyo = titleObj.MyStageTimeView(spriteBatch, appControlStateObj, strObj, playerObj, mapObj);
             strObj.CharaObjectSpriteOn();
             return (seigyo);
         }
@@ -359,71 +347,53 @@ namespace WindowsGame1
         public int mainClearViewInit()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyClearViewInit(strObj, playerObj);
-            return (seigyo);
+            return (titleObj.MyClearViewInit(strObj, playerObj));
         }
         public int mainClearViewLoop()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyClearView(spriteBatch, appControlStateObj, strObj, playerObj, mapObj);
-            return (seigyo);
+            return (titleObj.MyClearView(spriteBatch, appControlStateObj, strObj, playerObj, mapObj));
         }
         public int mainEndingViewInit()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyEndingViewInit(strObj, playerObj);
-            return (seigyo);
+            return (titleObj.MyEndingViewInit(strObj, playerObj));
         }
 
         public int mainEndingViewLoop()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyEndingView(spriteBatch, appControlStateObj, strObj, playerObj, mapObj);
-            return (seigyo);
+            return (titleObj.MyEndingView(spriteBatch, appControlStateObj, strObj, playerObj, mapObj));
         }
 
         public int mainLoadStatusInit()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyStorageLoadInit(strObj, playerObj, mapObj);
-            return (seigyo);
+            return (titleObj.MyStorageLoadInit(strObj, playerObj, mapObj));
         }
 
         public int mainLoadStatusLoop()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyStorageLoad(spriteBatch, appControlStateObj, strObj, playerObj, mapObj);
-            return (seigyo);
+            return (titleObj.MyStorageLoad(spriteBatch, appControlStateObj, strObj, playerObj, mapObj));
         }
 
         public int mainSaveStatusInit()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyStorageSaveInit(strObj, playerObj, mapObj);
-            return (seigyo);
+            return (titleObj.MyStorageSaveInit(strObj, playerObj, mapObj));
         }
 
         public int mainSaveStatusLoop()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyStorageSave(spriteBatch, appControlStateObj, strObj, playerObj, mapObj);
-            return (seigyo);
+            return (titleObj.MyStorageSave(spriteBatch, appControlStateObj, strObj, playerObj, mapObj));
         }
 
         public int mainSaveStatusEnd()
         {
             // プレイ選択ループ
-            int seigyo;
-            seigyo = titleObj.MyStorageSaveEnd(spriteBatch, appControlStateObj, strObj, playerObj, mapObj);
-            return (seigyo);
+            return (titleObj.MyStorageSaveEnd(spriteBatch, appControlStateObj, strObj, playerObj, mapObj));
         }
 
         public int stageInitCommon()
@@ -452,7 +422,7 @@ namespace WindowsGame1
         public int miniCharaPut()
         {
             // 乱数設定
-            System.Random rand = new System.Random();
+            Random rand = new Random();
 
             // 敵
             for (int i = 0; i < 20; i++)

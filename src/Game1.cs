@@ -39,7 +39,7 @@ namespace WindowsGame1
 
         StringView strObj;
 
-        CharaObjectManager emenyObj = new CharaObjectManager(256);
+        CharaObjectManager enemyObj = new CharaObjectManager(256);
 
         AudioBase audioObj;
         AudioEngine audioEngine;
@@ -58,8 +58,7 @@ namespace WindowsGame1
             Content.RootDirectory = "Content";
             graphics.PreferredBackBufferWidth = 640;
             graphics.PreferredBackBufferHeight = 480;
-            Components.Add(new Microsoft.Xna.Framework.GamerServices.
-            GamerServicesComponent(this));
+            Components.Add(new GamerServicesComponent(this));
         }
 
         /// <summary>
@@ -272,11 +271,11 @@ namespace WindowsGame1
             spriteBatch = new SpriteBatch(GraphicsDevice);
 
             // アプリ全体の初期化
-            appProcessObj.setAppProcess(spriteBatch, playerObj, texturePlayer);
-            appProcessObj.setAppProcess2(mapObj, textureBG, textureBG2);
-            appProcessObj.setAppProcess3(strObj, textureStr);
-            appProcessObj.setAppProcess4(audioObj);
-            appProcessObj.setAppProcess5(emenyObj, textureEnemy);
+            appProcessObj.setAppProcessPlayer(spriteBatch, playerObj, texturePlayer);
+            appProcessObj.setAppProcessMap(mapObj, textureBG, textureBG2);
+            appProcessObj.setAppProcessString(strObj, textureStr);
+            appProcessObj.setAppProcessAudio(audioObj);
+            appProcessObj.setAppProcessEnemy(enemyObj, textureEnemy);
             appProcessObj.setAppProcessTitle(titleObj, textureTitle, textureTitle2, texturePlayer, textureIllust01, textureIllust02);
 
             // マップ読み込み

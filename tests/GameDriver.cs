@@ -40,7 +40,7 @@ namespace WindowsGame1.Tests
         public Player Player => Get<Player>(Game, "playerObj");
         public MapRead Map => Get<MapRead>(Game, "mapObj");
         public Title Title => Get<Title>(Game, "titleObj");
-        public CharaObjectManager Enemies => Get<CharaObjectManager>(Game, "emenyObj");
+        public CharaObjectManager Enemies => Get<CharaObjectManager>(Game, "enemyObj");
         public int State => App == null ? 0 : Get<int>(App, "pro_seigyo");
         /// <summary>1 while the player is in the air.</summary>
         public int Jump => Get<int>(Player, "jump");
