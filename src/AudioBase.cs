@@ -10,7 +10,7 @@ namespace WindowsGame1
         SoundBank soundBank;
         WaveBank waveBank;
 
-        Cue cue;
+        Cue cueAttack;
         Cue cueBrake;
         Cue cueField;
         Cue cueWarning;
@@ -78,9 +78,9 @@ namespace WindowsGame1
             return 1;
         }
 
-        public int SetCue(Cue icue)
+        public int SetCueAttack(Cue icue)
         {
-            cue = icue;
+            cueAttack = icue;
             return 1;
         }
         public int SetCueBrake(Cue icue)
@@ -203,9 +203,9 @@ namespace WindowsGame1
             cueKikiki2 = icue;
             return 1;
         }
-        public int SetCueDamage2(Cue icue2)
+        public int SetCueDamage2(Cue icue)
         {
-            cueDamage2 = icue2;
+            cueDamage2 = icue;
             return 1;
         }
           public int SetCueKokoko(Cue ikokoko)
@@ -224,9 +224,9 @@ namespace WindowsGame1
             cueVatata = ivatata;
             return 1;
         }
-        public int SetCueVbossda(Cue ibossda)
+        public int SetCueVbossda(Cue ivbossda)
         {
-            cueVbossda = ibossda;
+            cueVbossda = ivbossda;
             return 1;
         }
         public int SetCueVclear(Cue ivclear)
@@ -277,10 +277,10 @@ namespace WindowsGame1
 
         public int PlayAttack()
         {
-            if (cue.IsStopped == true)
+            if (cueAttack.IsStopped == true)
             {
-                cue = soundBank.GetCue("attack");
-                cue.Play();
+                cueAttack = soundBank.GetCue("attack");
+                cueAttack.Play();
             }
 
             return 1;
@@ -709,7 +709,7 @@ namespace WindowsGame1
 
             if (cueField.IsPlaying == true)
             {
-                cueField.Stop(Microsoft.Xna.Framework.Audio.AudioStopOptions.AsAuthored);
+                cueField.Stop(AudioStopOptions.AsAuthored);
             }
 
             return 1;
@@ -721,7 +721,7 @@ namespace WindowsGame1
 
             if (cueBoss.IsPlaying == true)
             {
-                cueBoss.Stop(Microsoft.Xna.Framework.Audio.AudioStopOptions.AsAuthored);
+                cueBoss.Stop(AudioStopOptions.AsAuthored);
             }
 
             return 1;
@@ -733,13 +733,13 @@ namespace WindowsGame1
 
             if (cueMuteki.IsPlaying == true)
             {
-                cueMuteki.Stop(Microsoft.Xna.Framework.Audio.AudioStopOptions.AsAuthored);
+                cueMuteki.Stop(AudioStopOptions.AsAuthored);
             }
 
             return 1;
         }
 
-        public int BGMStagePlay(WindowsGame1.Player playerObj, WindowsGame1.MapRead mapObj)
+        public int BGMStagePlay(Player playerObj, MapRead mapObj)
         {
             int condition = 0;
 

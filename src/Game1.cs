@@ -86,7 +86,7 @@ namespace WindowsGame1
             // Cueを引き出して、初期化
             cue = soundBank.GetCue("attack");
             cue.Stop(AudioStopOptions.AsAuthored);
-            audioObj.SetCue(cue);
+            audioObj.SetCueAttack(cue);
 
             cue = soundBank.GetCue("brake");
             cue.Stop(AudioStopOptions.AsAuthored);
