@@ -114,7 +114,7 @@ namespace WindowsGame1
         /// These three remembered collision y values are ints. CharaFree does not touch them, so
         /// they are 0 only on a freshly constructed object.
         /// </summary>
-        int oldCollosionY1, oldCollosionY2, oldCollosionY3;	//衝突判定した座標
+        int oldCollisionY1, oldCollisionY2, oldCollisionY3;	//衝突判定した座標
 
         /// <summary>
         /// Every new object starts in the CharaFree state: 32 by 32 size, jump 1, score flag 1, and
@@ -908,7 +908,7 @@ namespace WindowsGame1
         //--------------------------------------
         //衝突移動判定値を設定 
         //--------------------------------------
-        public int setIsCollisonMove(int iisCollisionMove)
+        public int setIsCollisionMove(int iisCollisionMove)
         {
             isCollisionMove = iisCollisionMove;
             return 1;
@@ -925,7 +925,7 @@ namespace WindowsGame1
         //--------------------------------------
         //衝突移動判定値を設定 
         //--------------------------------------
-        public int setIsCollisonMoveY(int iisCollisionMoveY)
+        public int setIsCollisionMoveY(int iisCollisionMoveY)
         {
             isCollisionMoveY = iisCollisionMoveY;
             return 1;
@@ -1029,7 +1029,7 @@ namespace WindowsGame1
         //--------------------------------------
         public int setOldColY1(int ioldColl)
         {
-            oldCollosionY1 = ioldColl;
+            oldCollisionY1 = ioldColl;
             return 1;
         }
 
@@ -1038,7 +1038,7 @@ namespace WindowsGame1
         //--------------------------------------
         public int getOldColY1()
         {
-            return oldCollosionY1;
+            return oldCollisionY1;
         }
 
         //--------------------------------------
@@ -1046,7 +1046,7 @@ namespace WindowsGame1
         //--------------------------------------
         public int setOldColY2(int ioldColl)
         {
-            oldCollosionY2 = ioldColl;
+            oldCollisionY2 = ioldColl;
             return 1;
         }
 
@@ -1055,7 +1055,7 @@ namespace WindowsGame1
         //--------------------------------------
         public int getOldColY2()
         {
-            return oldCollosionY2;
+            return oldCollisionY2;
         }
 
         //--------------------------------------
@@ -1063,7 +1063,7 @@ namespace WindowsGame1
         //--------------------------------------
         public int setOldColY3(int ioldColl)
         {
-            oldCollosionY3 = ioldColl;
+            oldCollisionY3 = ioldColl;
             return 1;
         }
 
@@ -1072,7 +1072,7 @@ namespace WindowsGame1
         //--------------------------------------
         public int getOldColY3()
         {
-            return oldCollosionY3;
+            return oldCollisionY3;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace WindowsGame1
 		//------------------------------------------------------------------
 		public int DellObj(int i)
 		{
-			CharaObjectDelite(i, 0);
+			CharaObjectDelete(i, 0);
 			return 1;
 		}
 		//------------------------------------------------------------------
@@ -92,14 +92,14 @@ namespace WindowsGame1
 			//初期化
 			for (int i = 0; i < MaxChara; i++)
 			{
-				CharaObjectDelite(i, 1);
+				CharaObjectDelete(i, 1);
 			}
 			return 1;
 		}
 		//------------------------------------------------------------------
 		//オブジェクトを削除する
 		//------------------------------------------------------------------
-		public int CharaObjectDelite(int n, int flag)
+		public int CharaObjectDelete(int n, int flag)
 		{
 			if (charaObj[n].getKind() > 0 || flag == 1)
 			{
@@ -920,8 +920,8 @@ namespace WindowsGame1
 					charaObj[n].setIsCollision(1);
 					charaObj[n].setDirectX(6);
 					charaObj[n].setIsGravitation(1);
-					charaObj[n].setIsCollisonMove(1);
-					charaObj[n].setIsCollisonMoveY(1);
+					charaObj[n].setIsCollisionMove(1);
+					charaObj[n].setIsCollisionMoveY(1);
 					charaObj[n].setFg1(iaction);
 					break;
 				//動く床（往復）
@@ -937,12 +937,12 @@ namespace WindowsGame1
 						charaObj[n].setDirectY(2);
 					}
 					charaObj[n].setIsGravitation(1);
-					charaObj[n].setIsCollisonMoveY(1);
+					charaObj[n].setIsCollisionMoveY(1);
 					charaObj[n].setFg1(iaction);
 					break;
 				//該当なし
 				default:
-					CharaObjectDelite(n, 1);
+					CharaObjectDelete(n, 1);
 					break;
 			}
 			
@@ -2234,7 +2234,7 @@ namespace WindowsGame1
 					//削除フラグで消す
 					if (deleteFlag == 1)
 					{
-						CharaObjectDelite(i, 0);
+						CharaObjectDelete(i, 0);
 					}
 				}
 			}
@@ -4133,7 +4133,7 @@ namespace WindowsGame1
 						//削除フラグで消す
 						if (isDelete == 1)
 						{
-							CharaObjectDelite(i, 0);
+							CharaObjectDelete(i, 0);
 						}
 					}
 				}

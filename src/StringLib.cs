@@ -173,7 +173,7 @@ namespace WindowsGame1
 
         public int DellObj(int i)               // キャラを消す i = 消したいキャラの番号
         {
-            this.CharaObjectDelite(i, 0);
+            this.CharaObjectDelete(i, 0);
             return (1);
         }
 
@@ -192,13 +192,13 @@ namespace WindowsGame1
             freeChara_Ptr = 0;
             for (int i = 0; i < MaxChara; i++)
             {
-                CharaObjectDelite(i, 1);
+                CharaObjectDelete(i, 1);
 
             }
             return (1);
         }
 
-        public int CharaObjectDelite(int n, int flag)
+        public int CharaObjectDelete(int n, int flag)
         {
             if ((charaObj[n].getKind() > 0) || (flag == 1))
             {
@@ -224,7 +224,6 @@ namespace WindowsGame1
 
         public virtual int CharaObjectMake(int n, int kind, string istr, float ix, float iy, float ifx, float ify, int itimer)
         {
-            Random r;
             if (n == -1)
             {
                 return (-1);
@@ -236,7 +235,6 @@ namespace WindowsGame1
             charaObj[n].setFx(ifx);
             charaObj[n].setFy(ify);
             charaObj[n].setTimer(itimer);
-            r = new Random();
             switch (kind)
             {
                 case 6:
@@ -253,7 +251,7 @@ namespace WindowsGame1
                 case 5:
                     break;
                 default:
-                    this.CharaObjectDelite(n,1);
+                    this.CharaObjectDelete(n,1);
                     break;
             }
             return (n);
@@ -282,13 +280,13 @@ namespace WindowsGame1
                             charaObj[i].moveY(1);
                             break;
                         case 6:
-                            if (((int)charaObj[i].getTimer() / 30) % 2 == 1) { flagOn = 0; }
+                            if ((charaObj[i].getTimer() / 30) % 2 == 1) { flagOn = 0; }
                             break;
                     }
                     charaObj[i].minusTimer();
                     if (charaObj[i].getTimer() <= 0)
                     {
-                        this.CharaObjectDelite(i, 1);
+                        this.CharaObjectDelete(i, 1);
                     }
                     if (flagOn == 1)
                     {
