@@ -183,9 +183,9 @@ namespace WindowsGame1
         {
             string fname = "Content/mapr";
             string fnameNo = string.Format("{0:D2}", stageNo);  //ファイル名の番号部分作る
-            string fmna = ".fmf";
+            string fnameExt = ".fmf";
             fname += fnameNo;
-            fname += fmna;
+            fname += fnameExt;
 
             string file = Path.Combine(StorageContainer.TitleLocation, fname);
             FileStream fs = File.Open(file, FileMode.Open, FileAccess.Read);
@@ -203,8 +203,7 @@ namespace WindowsGame1
             // The header holds the width at byte 8 and the height at byte 12 as little-endian
             // 32-bit values. On a big-endian machine the four bytes are reversed first, so the
             // same numbers come out.
-            bool isLe = BitConverter.IsLittleEndian;
-            if (isLe)
+            if (BitConverter.IsLittleEndian)
             {
                 worldMapWidth = (int)BitConverter.ToUInt32(header, 8);
                 worldMapHeight = (int)BitConverter.ToUInt32(header, 12);
@@ -225,7 +224,7 @@ namespace WindowsGame1
             realMap = new int[worldMapWidth * worldMapHeight];
             for (int n = 0; n < worldMapWidth * worldMapHeight; n++)
             {
-                realMap[n] = (int)body[n];
+                realMap[n] = body[n];
             }
 
             return 1;
@@ -260,9 +259,9 @@ namespace WindowsGame1
 
             string fname = "Content/mapcg";
             string fnameNo = string.Format("{0:D2}", mapFileNo);  //ファイル名の番号部分作る
-            string fmna = ".fmf";
+            string fnameExt = ".fmf";
             fname += fnameNo;
-            fname += fmna;
+            fname += fnameExt;
 
             string file = Path.Combine(StorageContainer.TitleLocation, fname);
             FileStream fs = File.Open(file, FileMode.Open, FileAccess.Read);
@@ -279,8 +278,7 @@ namespace WindowsGame1
 
             // Uses the same header layout and byte-order handling as stageRead, but fills the
             // background size and realMapBG instead.
-            bool isLe = BitConverter.IsLittleEndian;
-            if (isLe)
+            if (BitConverter.IsLittleEndian)
             {
                 worldMapBGWidth = (int)BitConverter.ToUInt32(header, 8);
                 worldMapBGHeight = (int)BitConverter.ToUInt32(header, 12);
@@ -299,7 +297,7 @@ namespace WindowsGame1
             realMapBG = new int[worldMapBGWidth * worldMapBGHeight];
             for (int n = 0; n < worldMapBGWidth * worldMapBGHeight; n++)
             {
-                realMapBG[n] = (int)body[n];
+                realMapBG[n] = body[n];
             }
 
             return 1;
@@ -445,7 +443,7 @@ namespace WindowsGame1
             float squareX, squareY;
             int texY, texHeight, texX, texWidth, mapnumber, bpos;
             float layer = 0.7f;
-            bool isMapSpriteOn = true;	//マップチップを描写するか
+            bool isMapSpriteHidden = true;	//マップチップを描写しないか
 
             //操作キャラクタの繰り返し回数を全部回せるように＋＋してあります。
             for (int j = 0; j < dispVSquare + 1; j++)
@@ -537,23 +535,22 @@ namespace WindowsGame1
                         texX = 224;
                     }
 
-                    // Despite its name, isMapSpriteOn true means the tile is skipped. Tiles 4, 18,
-                    // 23, 103 and 136 to 139 are not drawn unless the player's debug mode is 1,
-                    // which forces every tile to draw.
+                    // Tiles 4, 18, 23, 103 and 136 to 139 are not drawn unless the player's debug
+                    // mode is 1, which forces every tile to draw.
                     if (mapnumber == 4 || mapnumber == 18 || mapnumber == 23 || mapnumber == 103 || (mapnumber >= 136 && mapnumber <= 139))
                     {
-                        isMapSpriteOn = true;
+                        isMapSpriteHidden = true;
                     }
                     else
                     {
-                        isMapSpriteOn = false;
+                        isMapSpriteHidden = false;
                     }
                     
                     if(playerObj.getDebugMode() == 1){
-                        isMapSpriteOn = false;
+                        isMapSpriteHidden = false;
                     }
 
-                    if (isMapSpriteOn == false)
+                    if (isMapSpriteHidden == false)
                     {
                         //スプライトを表示
                         spriteBatch.Draw(texture, new Vector2(squareX, squareY), new Rectangle(texX, texY, texWidth, texHeight), Color.White, MathHelper.ToRadians(0), Vector2.Zero, 1.0f, SpriteEffects.None, layer);
