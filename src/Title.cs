@@ -170,8 +170,7 @@ namespace WindowsGame1
 
         public int TitleSpriteOn(SpriteBatch spriteBatch, StringView strObj, Player playerObj)
         {
-            Boolean b = BitConverter.IsLittleEndian;
-            b = false;
+            Boolean isSpaceKeyMessage = false;
 
             float jumpX = 192;
             float jumpY = 224;
@@ -345,7 +344,7 @@ namespace WindowsGame1
             strObj.DrawString(strStage, 336 + titleStage_X, 320);
             strObj.DrawString("Quit", 240+titleQuit_X, 352);
             plus_Jp_eng_time();
-            if (b)
+            if (isSpaceKeyMessage)
             {
                 strObj.DrawString("Push Space Key", 48,416);
             }
@@ -947,8 +946,7 @@ Vector2.Zero, 1, SpriteEffects.None, 0.3f);
 
     public int MyStageTimeViewInit(StringView strObj, Player playerObj)
     {
-        int num_rank;
-        num_rank = RankFormTime(playerObj.getTotalStageTimeDiff(25,playerObj.getDifficulty()));
+        int num_rank = RankFormTime(playerObj.getTotalStageTimeDiff(25,playerObj.getDifficulty()));
 
         int rank_num = num_rank+1;
         int rank_num2 = num_rank+2;
@@ -1246,7 +1244,6 @@ Vector2.Zero, 1, SpriteEffects.None, 0.35f);
                 {
                 XmlSerializer stats_writer = new XmlSerializer(typeof(playerData));
 				stats_writer.Serialize(writer, saveGameDataC);
-                writer.Close();
                 }
                 container.Dispose();
 
@@ -1295,7 +1292,6 @@ Vector2.Zero, 1, SpriteEffects.None, 0.35f);
                     {
                     XmlSerializer stats_reader = new XmlSerializer(typeof(playerData));
                     saveGameDataC = (playerData)stats_reader.Deserialize(xmlReader);
-                    reader.Close();
                     }
 
                     container.Dispose();
