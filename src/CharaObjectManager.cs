@@ -2588,7 +2588,7 @@ namespace WindowsGame1
 					count = 10;
 				}
 
-				int point = (int)System.Math.Pow(2, count - 2) * 100;
+				int point = (int)Math.Pow(2, count - 2) * 100;
 
 				playerObj.plusScore(point);
 				strObj.CharaObjectMake(strObj.CharaObjectSearch(), 3, point.ToString("D5"), 72.0f, 480.0f + 128.0f, 100.0f, 100.0f, 300);
@@ -2604,13 +2604,13 @@ namespace WindowsGame1
 		public virtual int CharaObjectMove(Player playerObj, MapRead mapObj)
 		{
 			Random rand = new Random();
-			int i, k = 0;
+			int i, isHop = 0;
 
 			int l;
 			int l1 = 0, l2 = 0, l3 = 0, l4 = 0;
 			int j, j2;
 
-			int vx = mapObj.getFollowMapX();
+			int viewX = mapObj.getFollowMapX();
 
 			int isDelete = 0;
 
@@ -2751,7 +2751,7 @@ namespace WindowsGame1
 				if (charaObj[i].getKind() > 0)
 				{
 					//その場所にスクロールによって移動してない間
-					if (!(vx + 800 < charaObj[i].getX()) && !(vx - 800 > charaObj[i].getX()))
+					if (charaObj[i].getX() <= viewX + 800 && charaObj[i].getX() >= viewX - 800)
 					{
 						//プレイヤーの距離
 						if((charaObj[i].getX() - playerObj.getX() < 180 && playerObj.getX() - charaObj[i].getX() < 180))
@@ -3302,7 +3302,7 @@ namespace WindowsGame1
 									charaObj[i].setV0(1100);
 								}
 								//とびはね音
-								k = 1;
+								isHop = 1;
 
 								break;
 
@@ -4161,7 +4161,7 @@ namespace WindowsGame1
 				{
 					audioBase.PlayPiyo2();
 				}
-				if(k == 1)
+				if(isHop == 1)
 				{
 					audioBase.PlayKokoko();
 				}
@@ -5113,7 +5113,7 @@ namespace WindowsGame1
 
 					charaObj[i].setAngle(charaObj[i].getAngleAnimation());
 
-					spriteBatch.Draw(texture, iPosition + iOrigin, new Rectangle?(rectangle), Color.White, MathHelper.ToRadians(charaObj[i].getAngle()), iOrigin, 1.0f, effect, 0.55f);
+					spriteBatch.Draw(texture, iPosition + iOrigin, rectangle, Color.White, MathHelper.ToRadians(charaObj[i].getAngle()), iOrigin, 1.0f, effect, 0.55f);
 				}
 			}
 			return 1;
@@ -5133,19 +5133,19 @@ namespace WindowsGame1
 		//------------------------------------------------------------------
 		public int CharaMapCollision(int ix, int iy, MapRead mapObj)
 		{
-			int a = mapObj.GetMapPartsNo(ix, iy);
-			if (a > 0 && a < 64)
+			int partsNo = mapObj.GetMapPartsNo(ix, iy);
+			if (partsNo > 0 && partsNo < 64)
 			{
 				return 1;
 			}
-			else if (a >= 64 && a < 128)
+			else if (partsNo >= 64 && partsNo < 128)
 			{
 				return 0;
 			}
-			else if (a >= 128 && a < 256)
+			else if (partsNo >= 128 && partsNo < 256)
 			{
-				int k = a / 16;
-				if (k % 2 == 0)
+				int partsRow = partsNo / 16;
+				if (partsRow % 2 == 0)
 				{
 					return 2;
 				}
@@ -5165,15 +5165,15 @@ namespace WindowsGame1
 		//------------------------------------------------------------------
 		public int CharaMapCollision(int ix, int iy, MapRead mapObj, int ioption)
 		{
-			int a = CharaMapCollision(ix, iy, mapObj);
+			int collision = CharaMapCollision(ix, iy, mapObj);
 			if (ioption == 1)
 			{
 				if (mapObj.GetMapPartsNo(ix, iy) == 122)
 				{
-					a = 1;
+					collision = 1;
 				}
 			}
-			return a;
+			return collision;
 		}
 		//マップデータ読み込み処理
 		//------------------------------------------------------------------
@@ -5188,13 +5188,11 @@ namespace WindowsGame1
 			}
 			int i, j;
 			float k, l;
-			float ft16 = 16;
-			float ft64 = 64;
 			for (i = 0; i < mapObj.getWorldMapWidth() * mapObj.getWorldMapHeight(); i++)
 			{
 				//マップと実際の座標
-				k = (i % mapObj.getWorldMapWidth()) * 32 + ft16;
-				l = (i / mapObj.getWorldMapWidth()) * 32 - 32 + ft64;
+				k = (i % mapObj.getWorldMapWidth()) * 32 + 16;
+				l = (i / mapObj.getWorldMapWidth()) * 32 - 32 + 64;
 				j = mapObj.getRealMap(i);
 				switch (j)
 				{
@@ -5447,26 +5445,26 @@ namespace WindowsGame1
 		//------------------------------------------------------------------
 		public int getBeatNum()
 		{
-			int a= MaxObjNum-CurrentNum;
-			if(a<0)
+			int beatNum= MaxObjNum-CurrentNum;
+			if(beatNum<0)
 			{
-				a=0;
+				beatNum=0;
 			}
 
-			return a;
+			return beatNum;
 		}
 		//------------------------------------------------------------------
 		//ノルマ達成判定
 		//------------------------------------------------------------------
 		public int IsNormaClear()
 		{
-			int a=0;
+			int normaClear=0;
 			int beat=getBeatNum();
 			if(beat>= NormaNum)
 			{
-				a=1;
+				normaClear=1;
 			}
-			return a;
+			return normaClear;
 		}
 	}
 }
