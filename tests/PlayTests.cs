@@ -5,7 +5,7 @@ namespace WindowsGame1.Tests
 {
     public class PlayTests
     {
-        // Job 5: type C on the player select; Enter starts the stage, and type C has one second jump
+        // Type C on the player select; Enter starts the stage, and type C has one second jump
         // in the air before the hip drop.
         [Fact]
         public void Player_select_type_c_gets_a_second_jump()
@@ -31,7 +31,7 @@ namespace WindowsGame1.Tests
             }
         }
 
-        // Job 6: "Stage NN" and the players left show for 90 frames, then play starts at the start.
+        // "Stage NN" and the players left show for 90 frames, then play starts at the start.
         [Fact]
         public void Stage_view_lasts_ninety_frames_then_play_starts()
         {
@@ -54,7 +54,7 @@ namespace WindowsGame1.Tests
             }
         }
 
-        // Job 7: stage 1 played from the title: hip drops beat the norma, the goal crystal clears
+        // Stage 1 played from the title: hip drops beat the norma, the goal crystal clears
         // the stage, the time left is recorded, and stage 2 follows.
         [Fact]
         public void Stage_one_is_played_to_the_goal_and_stage_two_follows()
@@ -73,7 +73,7 @@ namespace WindowsGame1.Tests
             }
         }
 
-        // Job 8: a fall below the map is a miss; the player falls, one player is lost, and the
+        // A fall below the map is a miss; the player falls, one player is lost, and the
         // stage restarts from its start.
         [Fact]
         public void Falling_into_a_pit_loses_a_player_and_restarts_the_stage()
@@ -94,7 +94,7 @@ namespace WindowsGame1.Tests
             }
         }
 
-        // Job 9: Enter pauses; "Exit" returns to play, "Return to Title" to the title.
+        // Enter pauses; "Exit" returns to play, "Return to Title" to the title.
         [Fact]
         public void Pause_returns_to_play_or_to_the_title()
         {
@@ -115,7 +115,7 @@ namespace WindowsGame1.Tests
             }
         }
 
-        // Job 10 and the boss stages of job 7: stage 5 shuts its boss door behind the player until
+        // Stage 5 shuts its boss door behind the player until
         // the big enemy is beaten; clearing it shows the picture for 120 frames, then stage 6.
         [Fact]
         public void Boss_stage_five_is_cleared_and_the_picture_shows_before_stage_six()

@@ -8,7 +8,7 @@ namespace WindowsGame1.Tests
 {
     public class StartAndMenuTests
     {
-        // Job 1: the window opens, the content and sound banks load, the save is looked for, and the
+        // The window opens, the content and sound banks load, the save is looked for, and the
         // pad select follows with NO LOAD on a first start.
         [Fact]
         public void Start_reaches_the_pad_select_with_no_save()
@@ -23,7 +23,7 @@ namespace WindowsGame1.Tests
             }
         }
 
-        // Job 2: Space picks pad one and opens the title; with no save nothing is copied.
+        // Space picks pad one and opens the title; with no save nothing is copied.
         [Fact]
         public void Pad_select_opens_the_title_on_space()
         {
@@ -39,7 +39,7 @@ namespace WindowsGame1.Tests
             }
         }
 
-        // Job 3: the cursor moves over the rows, left/right change the difficulty and the stage,
+        // The cursor moves over the rows, left/right change the difficulty and the stage,
         // X held chooses voice mode, and Space on the Stage row begins a new game.
         [Fact]
         public void Title_menu_changes_difficulty_and_stage_and_starts_a_game()
@@ -66,7 +66,7 @@ namespace WindowsGame1.Tests
             }
         }
 
-        // Job 4: Z opens the records (best time left per stage at the current difficulty, total and
+        // Z opens the records (best time left per stage at the current difficulty, total and
         // rank); X returns to the title.
         [Fact]
         public void Records_open_on_z_and_close_on_x()
@@ -88,7 +88,7 @@ namespace WindowsGame1.Tests
             }
         }
 
-        // Job 11 and the load of job 1/2: Quit writes SaveData2.txt and ends the program; the next
+        // Quit writes SaveData2.txt and ends the program; the next
         // start shows LOAD OK and Space copies the hi-score and records into the player.
         [Fact]
         public void Quit_saves_and_exits_and_the_next_start_loads_the_save()
@@ -128,7 +128,7 @@ namespace WindowsGame1.Tests
             }
         }
 
-        // Job 12: the marketplace stand-in answers "not bought": stages stop at 9 on the title and in
+        // The marketplace stand-in answers "not bought": stages stop at 9 on the title and in
         // MapRead; bought (set by the test alone), the title goes on to 25.
         [Fact]
         public void Trial_stops_the_stages_at_nine()
