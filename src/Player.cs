@@ -412,8 +412,8 @@ namespace WindowsGame1
         //--------------------------------------
         private int footCollision(float ix, float iy, float ioldY, CharaObjectManager enemyObj, MapRead mapObj)
         {
-            int a = enemyObj.CharaMapCollision((int)ix, (int)iy, mapObj);
-            if (a == 1 || (a == 2 && ioldY <= (int)(iy / 32) * 32))
+            int collision = enemyObj.CharaMapCollision((int)ix, (int)iy, mapObj);
+            if (collision == 1 || (collision == 2 && ioldY <= (int)(iy / 32) * 32))
             {
                 return 1;
             }
