@@ -2258,7 +2258,7 @@ namespace WindowsGame1
 			Random rand = new Random();
 			int i;
 			bool hit;
-			float distanceX;
+			float distance;
 			int count10 = 0;
 			int count20 = 0;
 			int countGet = 0;
@@ -2266,9 +2266,9 @@ namespace WindowsGame1
 			{
 				if (charaObj[i].getKind() > 0 && charaObj[i].getJump() == 0 && charaObj[i].getT() <= 0)
 				{
-					distanceX = mapObj.GetVibrationFlagX() + mapObj.GetVibrationFlagY();
+					distance = mapObj.GetVibrationFlagX() + mapObj.GetVibrationFlagY();
 					//判定範囲
-					hit = ((charaObj[i].getX() - playerObj.getX() < distanceX) && (-distanceX < (charaObj[i].getX() - playerObj.getX())) && ((charaObj[i].getY() - playerObj.getY()) < distanceX) && (-distanceX < (charaObj[i].getY() - playerObj.getY()))) ;
+					hit = ((charaObj[i].getX() - playerObj.getX() < distance) && (-distance < (charaObj[i].getX() - playerObj.getX())) && ((charaObj[i].getY() - playerObj.getY()) < distance) && (-distance < (charaObj[i].getY() - playerObj.getY()))) ;
 					switch (charaObj[i].getKind())
 					{
 						//きのこ
